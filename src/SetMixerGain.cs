@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+public class SetMixerGain : MonoBehaviour {
+
+    // Sets the volume in terms of values from 0 to 1 using a log scale: Bring down by 20 factor
+    public void SetGain(AudioMixerGroup thisAudioMixer, float sliderValue)
+    {
+        // Needs an exposed mixer parameter named "volume" on the group's mixer.
+        thisAudioMixer.audioMixer.SetFloat("volume", Mathf.Log10(sliderValue) * 20);
+    }
+}
