@@ -13,6 +13,14 @@ public class PreviewDoor : MonoBehaviour
 
     void Update()
     {
+        // The button opens the door by deactivating it; the preview then runs once, with the
+        // camera follow turned off so it does not fight the pan.
+        if (!previewDoor.activeSelf && !hasPanned)
+        {
+            hasPanned = true;
+            Camera.main.GetComponent<CameraManager>().enabled = false;
+            StartCoroutine(doorPanCamera());
+        }
     }
 
     void LateUpdate()

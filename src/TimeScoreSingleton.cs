@@ -30,16 +30,12 @@ public class TimeScoreSingleton : MonoBehaviour {
     public float[] PlayerTimes;
 
     /// <summary>
-    /// The arrays are created and set to -1 here, after Awake has already run.
+    /// Subscribes to scene changes; the arrays are already created and loaded in Awake.
     /// </summary>
     void Start()
     {
         //delegate update temp score to be triggered on active scene change
         SceneManager.activeSceneChanged += UpdateTempScoreTime;
-
-        PlayerScores = new float[levelCount];
-        PlayerTimes = new float[levelCount];
-        nullifyScoreTime();
     }
 
     //called when it is about to instantiate
@@ -56,6 +52,10 @@ public class TimeScoreSingleton : MonoBehaviour {
         //Creates a singleton object that cannot be destroyed between level scenes
         // Prevent the score Object from being destroyed going into the next scene
         DontDestroyOnLoad(this.gameObject);
+
+        PlayerScores = new float[levelCount];
+        PlayerTimes = new float[levelCount];
+        nullifyScoreTime();
 
         //Retrieve playerprefs scores if existant else nullify
         //EXCLUDE INDEX 0
