@@ -10,9 +10,16 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name { get; set; }
+        private string objectName;
 
         internal bool destroyed;
+
+        // A component's name is its object's.
+        public string name
+        {
+            get { return this is Component component ? component.gameObject.name : objectName; }
+            set { objectName = value; }
+        }
 
         // A destroyed object compares equal to null, as the engine's objects do.
         public static implicit operator bool(Object obj)
@@ -93,7 +100,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal int sceneHandle;
-        internal bool awoken;
         private bool active = true;
 
         public string tag = "Untagged";
@@ -122,7 +128,7 @@ namespace UnityEngine
             get { return active; }
         }
 
-        internal bool activeInHierarchy
+        public bool activeInHierarchy
         {
             get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
@@ -171,6 +177,11 @@ namespace UnityEngine
             return components.ToArray();
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         public T GetComponentInChildren<T>()
         {
             foreach (GameObject each in Tree())
@@ -204,7 +215,7 @@ namespace UnityEngine
         }
 
         // Calls the method on each MonoBehaviour here, whatever its access; an IEnumerator starts as a coroutine.
-        public void SendMessage(string methodName, object value = null)
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray())
@@ -229,7 +240,7 @@ namespace UnityEngine
                     ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 }
             }
-            if (!received)
+            if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 throw new MissingMethodException("SendMessage " + methodName + " has no receiver on " + name);
             }
@@ -243,6 +254,12 @@ namespace UnityEngine
             }
             return type.IsEnum ? Enum.ToObject(type, System.Convert.ToInt32(value)) : System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
         }
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver,
+        DontRequireReceiver
     }
 
     public class Component : Object
