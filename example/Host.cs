@@ -79,7 +79,12 @@ public static class Host
                 return "";
             case "send":
                 object argument = words.Count > 3 ? (float.TryParse(words[3], out float number) ? number : (object)words[3]) : null;
-                Find(words[1]).SendMessage(words[2], argument);
+                GameObject receiver = Find(words[1]);
+                if (!receiver.activeInHierarchy)
+                {
+                    throw new ArgumentException(receiver.name + " is inactive");
+                }
+                receiver.SendMessage(words[2], argument);
                 return "";
             case "slide":
                 Find(words[1]).GetComponent<Slider>().value = Number(words[2]);
