@@ -278,4 +278,74 @@ public class LevelTests : GameTest
         Assert.True(Get<CountdownTime>("CountdownClock").beginCountdown);
         Assert.NotNull(Find("Escape Trigger"));
     }
+
+    [Fact]
+    public void EnemiesAimChaseRoamSpinSpawnExplodeAndDie()
+    {
+        Vector3 carrotStart = Position("Carrot");
+        Assert.True(Position("Roamer Body").x < 0);
+        int spawned = Find("Enemy Generator").transform.childCount;
+        Assert.Equal(new Vector2(0, -0.5f), Get<Rigidbody2D>("Patroller Body").centerOfMass);
+        Run("wait 1.5");
+        Vector3 aim = (Position("Player") - Position("Turret")).normalized;
+        Assert.Equal(aim.x, Find("Turret").transform.right.x, 2);
+        Assert.Equal(aim.y, Find("Turret").transform.right.y, 2);
+        Assert.True(Get<Rigidbody2D>("Bullet(Clone)").velocity.x < 0);
+        Run("hit \"Bullet(Clone)\" Ground", "hit \"Seed(Clone)\" Ground", "wait 0.02");
+        Assert.Null(Find("Bullet(Clone)"));
+        Assert.NotNull(Find("Burst(Clone)"));
+        Assert.Null(Find("Seed(Clone)"));
+        Assert.True(Vector3.Distance(Position("Carrot"), Position("Player")) < Vector3.Distance(carrotStart, Position("Player")));
+        Assert.InRange(Position("Roamer Body").x, 0, 3.1f);
+        Assert.True(Position("Patroller Body").y > -9);
+        Assert.NotEqual(Vector3.right, Find("Buzz Saw").transform.right);
+
+        Run("hit \"Patroller Body\" Player", "hit \"Bomb Enemy\" Ground", "hit Mine Player", "wait 0.1");
+        Assert.NotNull(Find("Patroller Body"));
+        Assert.Null(Find("Bomb Enemy"));
+        Assert.Null(Find("Mine"));
+        Assert.NotNull(Find("Death Particles(Clone)"));
+        Run("hit \"Explosion(Clone)\" Player", "wait 0.2");
+        Assert.True(Get<Rigidbody2D>("Player").velocity.x > 1);
+        Assert.InRange(Get<CircleCollider2D>("Explosion(Clone)").radius, 0.5f, 3);
+        Assert.True(Find("Explosion Sprite").transform.localScale.x > 2);
+
+        Run("tap " + Pixel("Grapple Point 1"), "hit \"Roamer Body\" Player", "wait 0.1");
+        Assert.Null(Find("Roamer Body"));
+        Assert.Null(Find("Roamer"));
+        Assert.Equal(100, Data.currentScore);
+        Run("wait 3.5");
+        Assert.Null(Find("Carrot"));
+        Assert.Equal(spawned + 2, Find("Enemy Generator").transform.childCount);
+    }
+
+    [Fact]
+    public void EffectsSpawnAndRemoveThemselvesAndTheBodyAnimates()
+    {
+        Run("hit Player Ground", "hit Rock Ground", "hit \"Glass Block\" Player", "wait 0.02");
+        Assert.Contains(Engine.AllObjects, each => each.name == "Dust(Clone)" && each.transform.position == new Vector3(0, -1, -10));
+        Assert.Contains(Engine.AllObjects, each => each.name == "Dust(Clone)" && each.transform.position == new Vector3(-12.5f, 1, 0));
+        Assert.Contains(Engine.AllObjects, each => each.name == "Sound(Clone)" && each.transform.position == new Vector3(-25, 3, 0));
+        Assert.InRange(Get<AudioSource>("Sound(Clone)").pitch, 0.9f, 1.1f);
+        Assert.Null(Find("Glass Block"));
+        Assert.False(Get<BoxCollider2D>("One Sided Platform").enabled);
+        Assert.Equal("Eyes Open", Get<SpriteRenderer>("Eyes").sprite.name);
+        Assert.False(Get<Animator>("Arms").enabled);
+        Run("wait 0.6");
+        Assert.Null(Find("Dust(Clone)"));
+        Assert.Null(Find("Sound(Clone)"));
+        Run("wait 2.33");
+        Assert.Equal("Eyes Closed", Get<SpriteRenderer>("Eyes").sprite.name);
+        Run("wait 0.1");
+        Assert.Equal("Eyes Open", Get<SpriteRenderer>("Eyes").sprite.name);
+
+        Run("hit \"Bullet(Clone)\" Ground", "wait 0.02");
+        Assert.NotNull(Find("Burst(Clone)"));
+        Run("wait 0.6");
+        Assert.Null(Find("Burst(Clone)"));
+        Run("press " + Pixel("Grapple Point 3"), "wait 0.5");
+        Assert.True(Position("Player").y > 5);
+        Assert.True(Get<BoxCollider2D>("One Sided Platform").enabled);
+        Assert.True(Get<Animator>("Arms").enabled);
+    }
 }
