@@ -29,8 +29,7 @@ public static class Scenes
 
     public static void Register()
     {
-        Engine.SetLayerName(8, "Player");
-        Engine.SetLayerName(11, "Key Item");
+        // Grapple points test for platforms on layer 12; the player is on layer 8 and bomb parts on 11.
         Engine.SetLayerName(12, "Platform");
         masterMixer = new AudioMixer("Master Mixer");
         musicMixer = new AudioMixer("Music Mixer");

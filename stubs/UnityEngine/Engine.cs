@@ -342,17 +342,17 @@ namespace UnityEngine
                 gameObject.transform.parentTransform?.children.Remove(gameObject.transform);
                 foreach (GameObject each in gameObject.Tree().ToArray())
                 {
+                    objects.Remove(each);
+                    coroutines.RemoveAll(coroutine => ReferenceEquals(coroutine.owner.gameObject, each));
                     each.destroyed = true;
                     each.components.ForEach(component => component.destroyed = true);
-                    coroutines.RemoveAll(coroutine => coroutine.owner.gameObject == each);
-                    objects.Remove(each);
                 }
             }
             else if (obj is Component component)
             {
                 component.gameObject.components.Remove(component);
+                coroutines.RemoveAll(coroutine => ReferenceEquals(coroutine.owner, component));
                 component.destroyed = true;
-                coroutines.RemoveAll(coroutine => coroutine.owner == component);
             }
         }
 

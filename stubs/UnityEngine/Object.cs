@@ -145,7 +145,7 @@ namespace UnityEngine
             {
                 foreach (GameObject each in Tree())
                 {
-                    Engine.coroutines.RemoveAll(c => c.owner.gameObject == each);
+                    Engine.coroutines.RemoveAll(c => ReferenceEquals(c.owner.gameObject, each));
                 }
             }
         }
@@ -310,12 +310,12 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName)
         {
-            Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
+            Engine.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this) && c.methodName == methodName);
         }
 
         public void StopAllCoroutines()
         {
-            Engine.coroutines.RemoveAll(c => c.owner == this);
+            Engine.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this));
         }
     }
 
