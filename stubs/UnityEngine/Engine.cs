@@ -222,7 +222,7 @@ namespace UnityEngine
             }
             foreach (GameObject each in gameObject.Tree().ToArray())
             {
-                foreach (Component component in each.Components())
+                foreach (Component component in each.GetComponents<Component>())
                 {
                     if (!component.awoken && !component.destroyed && each.activeInHierarchy)
                     {
@@ -243,7 +243,7 @@ namespace UnityEngine
 
         private static IEnumerable<MonoBehaviour> Behaviours()
         {
-            return objects.ToArray().SelectMany(each => each.Components().OfType<MonoBehaviour>());
+            return objects.ToArray().SelectMany(each => each.GetComponents<MonoBehaviour>());
         }
 
         private static bool Runs(MonoBehaviour behaviour)

@@ -172,11 +172,6 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
-        internal IEnumerable<Component> Components()
-        {
-            return components.ToArray();
-        }
-
         public T[] GetComponents<T>()
         {
             return components.OfType<T>().ToArray();

@@ -181,7 +181,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                foreach (Collider2D collider in each.Components().OfType<Collider2D>())
+                foreach (Collider2D collider in each.GetComponents<Collider2D>())
                 {
                     if (collider.enabled && collider.Cast(origin, unit, distance, out float hit) && hit < nearest.distance)
                     {
