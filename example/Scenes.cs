@@ -302,14 +302,13 @@ public static class Scenes
         });
     }
 
-    private static GameObject Dialogue()
+    private static void Dialogue()
     {
         GameObject manager = Make("StrawBilly Manager");
         Add<UITextDisplay>(manager);
         Label("Dialogue", "", manager);
         GameObject next = Label("Continue", "CONTINUE", manager);
         Add<ContinueScript>(next, c => c.txt = next.GetComponent<Text>());
-        return manager;
     }
 
     // "Level 1" to "Level 3" share one layout; the bomb exit leads on to the next level.

@@ -158,13 +158,7 @@ namespace UnityEngine
             Scene previous = activeScene;
             if (mode == LoadSceneMode.Single)
             {
-                foreach (GameObject each in objects.ToArray())
-                {
-                    if (each.sceneHandle != KeptScene)
-                    {
-                        DestroyNow(each);
-                    }
-                }
+                scenes.ForEach(loaded => DestroyScene(loaded.handle));
                 scenes.Clear();
             }
             Scene scene = new Scene(sceneName, nextHandle++);
