@@ -49,6 +49,7 @@ public static class Host
             case "load":
                 SceneManager.LoadScene(words[1]);
                 Engine.EndFrame();
+                Engine.RunFrame(FrameSeconds);
                 return "";
             case "wait":
                 for (int frames = Math.Max(1, (int)Math.Round(Number(words[1]) * 60)); frames > 0 && !Application.isQuitting; frames--)
@@ -80,9 +81,10 @@ public static class Host
             case "send":
                 object argument = words.Count > 3 ? (float.TryParse(words[3], out float number) ? number : (object)words[3]) : null;
                 GameObject receiver = Find(words[1]);
-                if (!receiver.activeInHierarchy)
+                // A UI event only comes from an active object and an enabled button.
+                if (!receiver.activeInHierarchy || receiver.GetComponent<Button>()?.enabled == false)
                 {
-                    throw new ArgumentException(receiver.name + " is inactive");
+                    throw new ArgumentException(receiver.name + " is inactive or its button is disabled");
                 }
                 receiver.SendMessage(words[2], argument);
                 return "";
@@ -169,9 +171,10 @@ public static class Host
         Collider2D colliderA = Touching(a);
         Collider2D colliderB = Touching(b);
         Vector2 relative = Velocity(a) - Velocity(b);
-        Vector2 point = (a.transform.position + b.transform.position) / 2;
-        return Deliver(a, "OnCollisionEnter2D", new Collision2D(b, colliderA, relative, new[] { Contact(point, a, b) }))
-            + Deliver(b, "OnCollisionEnter2D", new Collision2D(a, colliderB, -relative, new[] { Contact(point, b, a) }));
+        ContactPoint2D contact = Contact(a.transform.position, HalfExtents(colliderA), b.transform.position, HalfExtents(colliderB));
+        ContactPoint2D reverse = new ContactPoint2D { point = contact.point, normal = -contact.normal };
+        return Deliver(a, "OnCollisionEnter2D", new Collision2D(b, colliderA, relative, new[] { contact }))
+            + Deliver(b, "OnCollisionEnter2D", new Collision2D(a, colliderB, -relative, new[] { reverse }));
     }
 
     private static Vector2 Velocity(GameObject gameObject)
@@ -180,12 +183,43 @@ public static class Host
         return body ? body.velocity : Vector2.zero;
     }
 
-    // The normal is the unit axis of the larger offset, pointing from the other toward this one.
-    private static ContactPoint2D Contact(Vector2 point, GameObject self, GameObject other)
+    // A box's size times its scale over 2; a circle's radius, times its larger scale, on both axes.
+    private static Vector2 HalfExtents(Collider2D collider)
     {
-        Vector2 offset = self.transform.position - other.transform.position;
-        Vector2 normal = Math.Abs(offset.x) > Math.Abs(offset.y) ? new Vector2(Math.Sign(offset.x), 0) : new Vector2(0, Math.Sign(offset.y));
-        return new ContactPoint2D { point = point, normal = normal };
+        Vector3 scale = collider.transform.lossyScale;
+        if (collider is CircleCollider2D circle)
+        {
+            return Vector2.one * circle.radius * Math.Max(Math.Abs(scale.x), Math.Abs(scale.y));
+        }
+        Vector2 size = ((BoxCollider2D)collider).size;
+        return new Vector2(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y)) / 2;
+    }
+
+    // The contact as a sees it. The normal, pointing from b toward a, is on the axis where the centres are
+    // furthest apart for the two half extents added together; the point is on the face between them, midway
+    // along the span where they overlap.
+    private static ContactPoint2D Contact(Vector2 a, Vector2 halfA, Vector2 b, Vector2 halfB)
+    {
+        Vector2 offset = a - b;
+        Vector2 reach = halfA + halfB;
+        if (Math.Abs(offset.x) / reach.x > Math.Abs(offset.y) / reach.y)
+        {
+            return new ContactPoint2D { point = new Vector2(Face(a.x, halfA.x, b.x, halfB.x), Overlap(a.y, halfA.y, b.y, halfB.y)), normal = new Vector2(Math.Sign(offset.x), 0) };
+        }
+        return new ContactPoint2D { point = new Vector2(Overlap(a.x, halfA.x, b.x, halfB.x), Face(a.y, halfA.y, b.y, halfB.y)), normal = new Vector2(0, Math.Sign(offset.y)) };
+    }
+
+    // Midway between a's face toward b and b's face toward a, on one axis.
+    private static float Face(float a, float halfA, float b, float halfB)
+    {
+        float side = Math.Sign(a - b);
+        return (a - side * halfA + b + side * halfB) / 2;
+    }
+
+    // Midway along the span where a and b overlap, on one axis.
+    private static float Overlap(float a, float halfA, float b, float halfB)
+    {
+        return (Math.Max(a - halfA, b - halfB) + Math.Min(a + halfA, b + halfB)) / 2;
     }
 
     private static string Deliver(GameObject target, string method, object argument)

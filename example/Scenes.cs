@@ -311,7 +311,7 @@ public static class Scenes
         Add<ContinueScript>(next, c => c.txt = next.GetComponent<Text>());
     }
 
-    // "Level 1" to "Level 3" share one layout; the bomb exit leads on to the next level.
+    // "Level 1" to "Level 3" share one layout; the bomb exit leads to "Win Credits", the game's ending.
     private static void Level(int number)
     {
         PlayerDataManager();
@@ -414,7 +414,7 @@ public static class Scenes
             b.offsetPlayerStandingAt = standingSpot;
             b.grapple = bombGrapple;
             b.exitDoor = exitDoor;
-            b.nextString = number < 3 ? "Level " + (number + 1) : "Win Credits";
+            b.nextString = "Win Credits";
         });
 
         Dialogue();
@@ -437,6 +437,7 @@ public static class Scenes
         summary.tag = "Summary";
         GameObject time = Label("Time", "", summary);
         Label("Score", "", summary);
+        MenuButton("Summary Retry Button", "RETRY", summary);
         MenuButton("Summary Level Select Button", "LEVEL SELECT", summary);
         MenuButton("Win Game Button", "WIN GAME", summary);
         Add<SummaryMenu>(summary, m => m.timeText = time);

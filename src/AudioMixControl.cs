@@ -26,21 +26,21 @@ public class AudioMixControl : MonoBehaviour
 
     void Awake()
     {
-        // Every slider starts at -6 on load, so any earlier slider position is lost whenever this
-        // object is recreated.
-        masterVolumeSlider.value = -6;
+        // Every slider starts at 0.5 (about -6 dB) on load, so any earlier slider position is lost
+        // whenever this object is recreated.
+        masterVolumeSlider.value = 0.5f;
         masterVolumeSlider.GetComponent<SetMixerGain>().SetGain(audioMasterMixer, masterVolumeSlider.value);
         masterVolume = masterVolumeSlider.value;
 
-        musicVolumeSlider.value = -6;
+        musicVolumeSlider.value = 0.5f;
         musicVolumeSlider.GetComponent<SetMixerGain>().SetGain(audioMusicMixer, musicVolumeSlider.value);
         musicVolume = musicVolumeSlider.value;
 
-        sfxVolumeSlider.value = -6;
+        sfxVolumeSlider.value = 0.5f;
         sfxVolumeSlider.GetComponent<SetMixerGain>().SetGain(audioSFXMixer, sfxVolumeSlider.value);
         sfxVolume = sfxVolumeSlider.value;
 
-        voVolumeSlider.value = -6;
+        voVolumeSlider.value = 0.5f;
         voVolumeSlider.GetComponent<SetMixerGain>().SetGain(audioVOMixer, voVolumeSlider.value);
 
     }

@@ -211,7 +211,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void BombExitLocksThePlayerPlaysTheAnimationsAndLoadsTheNextLevel()
+    public void BombExitLocksThePlayerPlaysTheAnimationsAndLoadsTheWinCredits()
     {
         Run("enter Player \"Bomb Exit\"");
         Assert.Equal(RigidbodyConstraints2D.FreezeAll, Get<Rigidbody2D>("Player").constraints);
@@ -228,7 +228,7 @@ public class LevelTests : GameTest
         Run("wait 1.7");
         Assert.False(Find("Arms").activeSelf);
         Run("wait 1.9");
-        Assert.Equal("Level 2", Scene);
+        Assert.Equal("Win Credits", Scene);
     }
 
     [Fact]
@@ -324,7 +324,7 @@ public class LevelTests : GameTest
     {
         Run("hit Player Ground", "hit Rock Ground", "hit \"Glass Block\" Player", "wait 0.02");
         Assert.Contains(Engine.AllObjects, each => each.name == "Dust(Clone)" && each.transform.position == new Vector3(0, -1, -10));
-        Assert.Contains(Engine.AllObjects, each => each.name == "Dust(Clone)" && each.transform.position == new Vector3(-12.5f, 1, 0));
+        Assert.Contains(Engine.AllObjects, each => each.name == "Dust(Clone)" && each.transform.position == new Vector3(-25, 1, 0));
         Assert.Contains(Engine.AllObjects, each => each.name == "Sound(Clone)" && each.transform.position == new Vector3(-25, 3, 0));
         Assert.InRange(Get<AudioSource>("Sound(Clone)").pitch, 0.9f, 1.1f);
         Assert.Null(Find("Glass Block"));
@@ -347,5 +347,8 @@ public class LevelTests : GameTest
         Assert.True(Position("Player").y > 5);
         Assert.True(Get<BoxCollider2D>("One Sided Platform").enabled);
         Assert.True(Get<Animator>("Arms").enabled);
+
+        Run("release", "enter Player \"Checkpoint 2\"", "hit Player \"Buzz Saw\"", "wait 0.6", "hit Player Ground");
+        Assert.Contains(Engine.AllObjects, each => each.name == "Dust(Clone)" && each.transform.position == Position("Player") + new Vector3(0, -1, -10));
     }
 }

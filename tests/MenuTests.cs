@@ -82,18 +82,21 @@ public class MenuTests : GameTest
         Assert.Equal(Color.gray, Get<Image>("Level 3 Button").color);
         Assert.Equal(Color.gray, Get<Text>("Level 3 Title").color);
         Assert.False(Get<Button>("Level 3 Button").enabled);
+        Assert.StartsWith("error", Host.Run("send \"Level 3 Button\" onCustomLevel \"Level 3\""));
+        Run("wait 0.5");
+        Assert.Equal("Level Select", Scene);
     }
 
     [Fact]
     public void ChoosingALevelShowsLoadingAndLoadsItAfterTheDelay()
     {
-        Run("load \"Level Select\"", "send \"Level 2 Button\" onCustomLevel \"Level 2\"", "wait 0.1");
+        Run("load \"Level Select\"", "send \"Level 1 Button\" onCustomLevel \"Level 1\"", "wait 0.1");
         Assert.True(Find("Loading Screen").activeSelf);
-        Assert.Equal(2, Data.currentLevel);
+        Assert.Equal(1, Data.currentLevel);
         Run("wait 0.25");
         Assert.Equal("Level Select", Scene);
         Run("wait 0.1");
-        Assert.Equal("Level 2", Scene);
+        Assert.Equal("Level 1", Scene);
     }
 
     [Fact]
@@ -128,11 +131,15 @@ public class MenuTests : GameTest
     [Fact]
     public void OptionsSetTheMixerVolumesAndTheMuteButtonsPickASnapshot()
     {
-        Run("load \"Main Menu\"", "send \"Settings Button\" onSettings", "wait 0.1", "slide \"Master Slider\" 0.5", "slide \"Music Slider\" 1", "wait 0.1");
+        Run("load \"Main Menu\"", "send \"Settings Button\" onSettings", "wait 0.1");
         AudioMixControl control = Get<AudioMixControl>("Audio Mix Control");
-        control.audioMasterMixer.audioMixer.GetFloat("volume", out float master);
+        foreach (AudioMixerGroup group in new[] { control.audioMasterMixer, control.audioMusicMixer, control.audioSFXMixer, control.audioVOMixer })
+        {
+            group.audioMixer.GetFloat("volume", out float opened);
+            Assert.Equal(-6.02f, opened, 2);
+        }
+        Run("slide \"Music Slider\" 1", "wait 0.1");
         control.audioMusicMixer.audioMixer.GetFloat("volume", out float music);
-        Assert.Equal(-6.02f, master, 2);
         Assert.Equal(0, music, 2);
         Run("send \"Music Mute Button\" ToggleMuteSprite");
         Assert.Equal("Muted", Get<Image>("Music Mute Button").sprite.name);

@@ -75,15 +75,14 @@ public class RuleTests : GameTest
     public void RetryRestoresTheStartingTimeAndScoreOnlyWhileTheClockCounts()
     {
         Play(1);
-        Run("enter Player \"Coin 1\"", "enter Player \"Bomb Exit\"", "wait 7");
-        Assert.Equal("Level 2", Scene);
+        Run("enter Player \"Coin 1\"", "wait 1", "load \"Level 2\"");
         float levelStart = Data.timeOnReload;
         Run("enter Player \"Coin 1\"", "wait 1");
         Assert.Equal(200, Data.currentScore);
         Run("send \"Pause Button\" TogglePause", "send \"Retry Button\" onRetry", "wait 0.02");
         Assert.Equal(100, Data.currentScore);
         Assert.Equal(levelStart, Data.elapsedTime, 1);
-        Run("enter Player \"Exit Door\"", "wait 2.1", "send \"Summary Level Select Button\" onRetry", "wait 0.02");
+        Run("enter Player \"Exit Door\"", "wait 2.1", "send \"Summary Retry Button\" onRetry", "wait 0.02");
         Assert.Equal(0, Data.currentScore);
         Assert.True(Data.elapsedTime < 0.1f);
     }
