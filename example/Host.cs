@@ -171,7 +171,7 @@ public static class Host
         Collider2D colliderA = Touching(a);
         Collider2D colliderB = Touching(b);
         Vector2 relative = Velocity(a) - Velocity(b);
-        ContactPoint2D contact = Contact(a.transform.position, HalfExtents(colliderA), b.transform.position, HalfExtents(colliderB));
+        ContactPoint2D contact = Contact(a.transform.position, colliderA.bounds.extents, b.transform.position, colliderB.bounds.extents);
         ContactPoint2D reverse = new ContactPoint2D { point = contact.point, normal = -contact.normal };
         return Deliver(a, "OnCollisionEnter2D", new Collision2D(b, colliderA, relative, new[] { contact }))
             + Deliver(b, "OnCollisionEnter2D", new Collision2D(a, colliderB, -relative, new[] { reverse }));
@@ -183,19 +183,8 @@ public static class Host
         return body ? body.velocity : Vector2.zero;
     }
 
-    // A box's size times its scale over 2; a circle's radius, times its larger scale, on both axes.
-    private static Vector2 HalfExtents(Collider2D collider)
-    {
-        Vector3 scale = collider.transform.lossyScale;
-        if (collider is CircleCollider2D circle)
-        {
-            return Vector2.one * circle.radius * Math.Max(Math.Abs(scale.x), Math.Abs(scale.y));
-        }
-        Vector2 size = ((BoxCollider2D)collider).size;
-        return new Vector2(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y)) / 2;
-    }
-
-    // The contact as a sees it. The normal, pointing from b toward a, is on the axis where the centres are
+    // The contact as a sees it, from the centres and the colliders' half extents (a box's size times its scale
+    // over 2, a circle's radius). The normal, pointing from b toward a, is on the axis where the centres are
     // furthest apart for the two half extents added together; the point is on the face between them, midway
     // along the span where they overlap.
     private static ContactPoint2D Contact(Vector2 a, Vector2 halfA, Vector2 b, Vector2 halfB)

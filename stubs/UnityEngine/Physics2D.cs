@@ -64,6 +64,12 @@ namespace UnityEngine
             get { return transform.position + Vector3.Scale(transform.lossyScale, offset); }
         }
 
+        // The axis-aligned box around the collider, scaled as its transform is.
+        public virtual Bounds bounds
+        {
+            get { return new Bounds { center = center }; }
+        }
+
         // The distance along the ray where it enters this collider, if it does within maxDistance.
         internal virtual bool Cast(Vector2 origin, Vector2 direction, float maxDistance, out float distance)
         {
@@ -76,10 +82,18 @@ namespace UnityEngine
     {
         public Vector2 size = Vector2.one;
 
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 scale = transform.lossyScale;
+                return new Bounds { center = center, extents = new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y), 0) / 2 };
+            }
+        }
+
         internal override bool Cast(Vector2 origin, Vector2 direction, float maxDistance, out float distance)
         {
-            Vector3 scale = transform.lossyScale;
-            Vector2 half = new Vector2(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y)) / 2;
+            Vector2 half = bounds.extents;
             float enter = 0;
             float exit = maxDistance;
             float[] starts = { origin.x, origin.y };
@@ -110,10 +124,19 @@ namespace UnityEngine
     {
         public float radius = 0.5f;
 
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 scale = transform.lossyScale;
+                float scaledRadius = radius * Math.Max(Math.Abs(scale.x), Math.Abs(scale.y));
+                return new Bounds { center = center, extents = new Vector3(scaledRadius, scaledRadius, 0) };
+            }
+        }
+
         internal override bool Cast(Vector2 origin, Vector2 direction, float maxDistance, out float distance)
         {
-            Vector3 scale = transform.lossyScale;
-            float scaledRadius = radius * Math.Max(Math.Abs(scale.x), Math.Abs(scale.y));
+            float scaledRadius = bounds.extents.x;
             Vector2 toOrigin = origin - center;
             float along = toOrigin.x * direction.x + toOrigin.y * direction.y;
             float rest = toOrigin.sqrMagnitude - scaledRadius * scaledRadius;
@@ -121,6 +144,12 @@ namespace UnityEngine
             distance = rest <= 0 ? 0 : -along - (float)Math.Sqrt(Math.Max(discriminant, 0));
             return discriminant >= 0 && distance >= 0 && distance <= maxDistance;
         }
+    }
+
+    public struct Bounds
+    {
+        public Vector3 center;
+        public Vector3 extents;
     }
 
     public struct ContactPoint2D
