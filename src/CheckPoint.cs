@@ -90,8 +90,8 @@ public class CheckPoint : MonoBehaviour
         //Enable trail
         StartCoroutine(enableTrail());
 
-        // Only the position is moved here; time and score are restored separately by
-        // ReloadScoreTimeItems.
+        // Time and score go back to the values saved when this checkpoint was reached.
+        ReloadScoreTimeItems();
         return Player;
     }
 

@@ -107,11 +107,14 @@ public class LevelTests : GameTest
     [Fact]
     public void DeathRespawnsThePlayerAtItsCheckpointAndDestroysEnemies()
     {
-        Run("enter Player \"Checkpoint 2\"", "hit Player \"Buzz Saw\"", "wait 0.1");
+        Run("enter Player \"Checkpoint 2\"", "wait 0.1", "enter Player \"Coin 1\"", "wait 1", "hit Player \"Buzz Saw\"", "wait 0.1");
         Assert.NotNull(Find("Death Particles(Clone)"));
         Assert.False(Find("Player Sprite").activeSelf);
         Run("wait 0.5");
         Assert.Equal(new Vector3(30, 0, 0), Position("Player"));
+        float saved = float.Parse(Host.Run("get \"Checkpoint 2\" CheckPoint.timeWhenReached"));
+        Assert.InRange(Data.elapsedTime, saved, saved + 0.2f);
+        Assert.Equal(0, Data.currentScore);
         Assert.Equal(1, Get<Health>("Player").health);
         Assert.True(Find("Player Sprite").activeSelf);
         Assert.Equal("Billy: up you get.", Text("Dialogue"));
@@ -243,8 +246,10 @@ public class LevelTests : GameTest
         Assert.True(Find("StrawBilly Manager").activeSelf);
         Run("send \"StrawBilly Manager\" incrementContinueCount", "send \"StrawBilly Manager\" incrementContinueCount", "wait 0.1");
 
-        Run("press " + Pixel("Grapple Point 1"), "wait 0.1", "release", "wait 0.1", "send \"Pause Button\" TogglePause", "send \"Reload Checkpoint Button\" onReloadCheckpoint");
+        Run("enter Player \"Coin 2\"", "press " + Pixel("Grapple Point 1"), "wait 0.1", "release", "wait 0.1", "send \"Pause Button\" TogglePause", "send \"Reload Checkpoint Button\" onReloadCheckpoint");
         Assert.Equal(Vector3.zero, Position("Player"));
+        Assert.Equal(0, Data.elapsedTime);
+        Assert.Equal(0, Data.currentScore);
         Assert.Equal(1, Time.timeScale);
         Assert.False(Find("Pause Menu").activeSelf);
 
