@@ -42,6 +42,7 @@ public class AudioMixControl : MonoBehaviour
 
         voVolumeSlider.value = 0.5f;
         voVolumeSlider.GetComponent<SetMixerGain>().SetGain(audioVOMixer, voVolumeSlider.value);
+        voVolume = voVolumeSlider.value;
 
     }
 
@@ -60,12 +61,14 @@ public class AudioMixControl : MonoBehaviour
         sfxVolume = sfxVolumeSlider.value;
 
         voVolumeSlider.GetComponent<SetMixerGain>().SetGain(audioVOMixer, voVolumeSlider.value);
+        voVolume = voVolumeSlider.value;
 
     }
 
     public void SetGain(AudioMixerGroup thisAudioMixer, float sliderValue)
     {
-        // Converts a linear value to decibels, e.g. 0.5 gives about -6 dB and 1 gives 0 dB.
-        thisAudioMixer.audioMixer.SetFloat("volume", Mathf.Log10(sliderValue) * 20);
+        // Converts a linear value to decibels, e.g. 0.5 gives about -6 dB, 1 gives 0 dB and 0 gives
+        // the mixer's floor of -80 dB.
+        thisAudioMixer.audioMixer.SetFloat("volume", Mathf.Log10(Mathf.Max(sliderValue, 0.0001f)) * 20);
     }
 }

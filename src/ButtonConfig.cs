@@ -14,7 +14,7 @@ public class ButtonConfig : MonoBehaviour
         // of 0 into the loaded scene.
         Time.timeScale = 1;
 
-        TimeScoreSingleton playerScoreManager = GameObject.Find("PlayerDataManager").GetComponent<TimeScoreSingleton>();
+        TimeScoreSingleton playerScoreManager = GameObject.Find("PlayerDataManager")?.GetComponent<TimeScoreSingleton>();
         if (playerScoreManager)
         {
             // The saved reload values are restored only while a level timer is running, so the
@@ -34,7 +34,7 @@ public class ButtonConfig : MonoBehaviour
     {
         Time.timeScale = 1;
 
-        TimeScoreSingleton playerScoreManager = GameObject.Find("PlayerDataManager").GetComponent<TimeScoreSingleton>();
+        TimeScoreSingleton playerScoreManager = GameObject.Find("PlayerDataManager")?.GetComponent<TimeScoreSingleton>();
         GameObject player = null;
 
         GameObject temp = GameObject.Find("GameManager");

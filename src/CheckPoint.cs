@@ -58,9 +58,9 @@ public class CheckPoint : MonoBehaviour
     {
         if (collision.gameObject == Player)
         {
-            // Find returns null when PlayerDataManager is absent, and GetComponent would then
-            // throw before the if is reached.
-            TimeScoreSingleton scoreManager = GameObject.Find("PlayerDataManager").GetComponent<TimeScoreSingleton>();
+            // Find returns null when PlayerDataManager is absent, and the if then skips the
+            // snapshot.
+            TimeScoreSingleton scoreManager = GameObject.Find("PlayerDataManager")?.GetComponent<TimeScoreSingleton>();
             if (scoreManager)
             {
                 //If the checkpoint does not match this one then we will update the values
@@ -120,7 +120,7 @@ public class CheckPoint : MonoBehaviour
     {
         // Puts back the elapsed time and score that were saved when this checkpoint was first
         // reached.
-        TimeScoreSingleton scoreManager = GameObject.Find("PlayerDataManager").GetComponent<TimeScoreSingleton>();
+        TimeScoreSingleton scoreManager = GameObject.Find("PlayerDataManager")?.GetComponent<TimeScoreSingleton>();
         if (scoreManager)
         {
             scoreManager.elapsedTime = timeWhenReached;

@@ -56,6 +56,11 @@ public class DoorOpenClose : MonoBehaviour
                 //move up
                 doorTransform.Translate(Vector3.up * doorOpenSpeed * Time.deltaTime);
             }
+            else
+            {
+                //enable collider once closed
+                doorBoxCollider.enabled = true;
+            }
         }
         
     }

@@ -32,9 +32,9 @@ public class ExplosionExpandOverTime : MonoBehaviour
             GetComponent<CircleCollider2D>().radius = currentRadius;
 
             Vector3 scaleAmount = new Vector3(percentBlastExpansion, percentBlastExpansion, percentBlastExpansion);
-            // Scale is added each frame rather than set, so sprite size depends on frame count,
-            // not only on the fraction.
-            explosionSpriteTransform.localScale += scaleAmount;
+            // Scale is set to the fraction, so the sprite grows with the collider whatever the
+            // frame rate.
+            explosionSpriteTransform.localScale = scaleAmount;
 
             blastClock += Time.deltaTime;
         }

@@ -56,9 +56,9 @@ public class GrapplePoint : MonoBehaviour
             // Mobile Grapple Code
             if (Input.touchCount > 0)
             {
-                // Only the first touch is considered.
+                // Only the first touch is considered, and only in the frame it went down.
                 Touch finger = Input.GetTouch(0);
-                if (isPressed(finger) && !player.GetComponent<PlayerGrappleManager>().isGrappling)
+                if (finger.phase == TouchPhase.Began && isPressed(finger) && !player.GetComponent<PlayerGrappleManager>().isGrappling)
                 {
                     // Grapple the player if there is no object in the way
                     int layer = LayerMask.NameToLayer("Platform");
@@ -207,6 +207,11 @@ public class GrapplePoint : MonoBehaviour
                 // A zero wait yields until the next frame.
                 yield return new WaitForSeconds(.0f);
             }
+            else
+            {
+                // The player is gone, so the pull ends.
+                isOver = true;
+            }
             
             if (!isOver)
             {
@@ -214,6 +219,9 @@ public class GrapplePoint : MonoBehaviour
             }
             
         }
+
+        // The point can be grappled again, even when the player is gone.
+        isGrappling = false;
 
         // If the player didn't fail then fling them toward basic direction
         if (player)
@@ -223,7 +231,6 @@ public class GrapplePoint : MonoBehaviour
             Displacement = transform.position - player.transform.position;
             // Gravity is put back to 3.3 and must match the player's normal gravity scale.
             player.GetComponent<Rigidbody2D>().gravityScale = 3.3f;
-            isGrappling = false;
             player.GetComponent<PlayerGrappleManager>().currentGrapplePoint = null;
             
             //If the player successfully reaches the grapple point this is triggered
@@ -233,9 +240,8 @@ public class GrapplePoint : MonoBehaviour
                 Displacement.Normalize();           // Normalize the vector for the sake of angles
                 Displacement.x *= 1.4f;             //Adjust values to give aspect ratio (maybe)
                 Displacement.y *= 1.4f;
-                // The larger of the signed x or y doubles; for a leftward or downward pull this
-                // compares negative values.
-                if (Displacement.x > Displacement.y)
+                // The larger of x or y by size doubles, whichever way the pull went.
+                if (Mathf.Abs(Displacement.x) > Mathf.Abs(Displacement.y))
                 {
                     Displacement.x *= 2f;
                 }
@@ -296,6 +302,10 @@ public class GrapplePoint : MonoBehaviour
                 
                 yield return new WaitForSeconds(.0f);
             }
+            else
+            {
+                isOver = true;
+            }
             
             if (!isOver)
             {
@@ -304,6 +314,9 @@ public class GrapplePoint : MonoBehaviour
             
         }
 
+        // The point can be grappled again, even when the player is gone.
+        isGrappling = false;
+
         // If the player didn't fail then fling them toward basic direction
         if (player)
         {
@@ -311,7 +324,6 @@ public class GrapplePoint : MonoBehaviour
             // shared values between both conditions
             Displacement = transform.position - player.transform.position;
             player.GetComponent<Rigidbody2D>().gravityScale = 3.3f;
-            isGrappling = false;
             player.GetComponent<PlayerGrappleManager>().currentGrapplePoint = null;
             
             //If the player successfully reaches the grapple point this is triggered
@@ -321,7 +333,7 @@ public class GrapplePoint : MonoBehaviour
                 Displacement.Normalize();           // Normalize the vector for the sake of angles
                 Displacement.x *= 1.4f;             //Adjust values to give aspect ratio (maybe)
                 Displacement.y *= 1.4f;
-                if (Displacement.x > Displacement.y)
+                if (Mathf.Abs(Displacement.x) > Mathf.Abs(Displacement.y))
                 {
                     Displacement.x *= 2f;
                 }

@@ -46,8 +46,8 @@ public class HealthBarManager : MonoBehaviour
 
     private void ClearPetals()
     {
-        // Only removes the petals from the list; the petal objects stay in the scene.
-        foreach (GameObject petal in petals.ToArray()) { petals.Remove(petal); }
+        // Removes the petals from the list and from the scene.
+        foreach (GameObject petal in petals.ToArray()) { petals.Remove(petal); Destroy(petal); }
     }
 
     private void MakePetals(int number)

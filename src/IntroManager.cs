@@ -25,9 +25,9 @@ public class IntroManager : MonoBehaviour
 
     private void Update()
     {
-        // Touch is checked by count, so a held touch fires every frame, unlike the mouse-down
-        // check.
-        if ((Input.touchCount > 0 || Input.GetMouseButtonDown(0)))
+        // A touch counts only in the frame it began, like the mouse-down check, so a held touch
+        // is one press.
+        if (((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0)))
         {
             if (isStarting)
             {

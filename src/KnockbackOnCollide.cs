@@ -8,6 +8,11 @@ public class KnockbackOnCollide : MonoBehaviour
         // otherCollider is this explosion's collider; the pushed body is the other object.
         Rigidbody2D explosionBody = collision.otherCollider.gameObject.GetComponent<Rigidbody2D>();
         Rigidbody2D otherCollidingBody = collision.gameObject.GetComponent<Rigidbody2D>();
+        // Static geometry has no body to push.
+        if (!otherCollidingBody)
+        {
+            return;
+        }
 
         // where is the body getting hit?
         Vector3 knockBackDirection = otherCollidingBody.transform.position - explosionBody.transform.position;

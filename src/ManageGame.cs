@@ -23,7 +23,7 @@ public class ManageGame : MonoBehaviour
     {
 
         // this finds the data object. if one is found, then we are in the middle of a level.
-        TimeScoreSingleton dataManager = GameObject.Find("PlayerDataManager").GetComponent<TimeScoreSingleton>();
+        TimeScoreSingleton dataManager = GameObject.Find("PlayerDataManager")?.GetComponent<TimeScoreSingleton>();
 
         // this stops the time from counting once we have reached the summary screen.
         // this resets at the start of every level.
@@ -82,7 +82,7 @@ public class ManageGame : MonoBehaviour
     private void UpdateTimeandScore()
     {
         // Publishes this run's time and score for the current level if they beat the saved best.
-        TimeScoreSingleton dataManager = GameObject.Find("PlayerDataManager").GetComponent<TimeScoreSingleton>();
+        TimeScoreSingleton dataManager = GameObject.Find("PlayerDataManager")?.GetComponent<TimeScoreSingleton>();
         if (dataManager)
         {
             dataManager.isTimeCounting = false; // no need to keep counting since we won.

@@ -170,8 +170,10 @@ public class UITextDisplay : MonoBehaviour
         }
         else
         {
-            // A tap ending the quote early also moves to the next quote.
+            // A tap ending the quote early also moves to the next quote, and stops the pending
+            // delays so they do not end a later dialogue or skip a quote.
             currentDeathQuote++;
+            StopAllCoroutines();
 
             dialogueState = -1;
         }

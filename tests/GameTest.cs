@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -32,6 +33,15 @@ public abstract class GameTest : IDisposable
         {
             Assert.DoesNotContain("error", Host.Run(command));
         }
+    }
+
+    // Runs a command on another thread, so that frames which never end fail the test instead of
+    // hanging it.
+    protected static bool Ends(string command)
+    {
+        Thread frames = new Thread(() => Host.Run(command)) { IsBackground = true };
+        frames.Start();
+        return frames.Join(5000);
     }
 
     protected static GameObject Find(string name)

@@ -42,6 +42,19 @@ public class LevelTests : GameTest
         Assert.Equal(-1.75f, vine[0].x, 2);
         Assert.Equal(Vector3.zero, Position("Player"));
         Assert.Null(Get<PlayerGrappleManager>("Player").currentGrapplePoint);
+
+        // A pull to the left flings harder across than up, as a pull to the right does.
+        Find("Player").transform.position = new Vector3(8, 0, 0);
+        Run("release", "wait 0.02");
+        Run("tap " + Pixel("Grapple Point 1"), "wait 0.02");
+        Vector2 fling = Get<Rigidbody2D>("Player").velocity;
+        Assert.True(-fling.x > 2 * fling.y);
+
+        // The pull ends when the player is gone while the button is still held.
+        Run("press " + Pixel("Grapple Point 1"), "wait 0.02");
+        Object.Destroy(Find("Player"));
+        Assert.True(Ends("wait 0.1"));
+        Assert.Equal("False", Host.Run("get \"Grapple Point 1\" GrapplePoint.isGrappling").Trim());
     }
 
     [Fact]
@@ -53,6 +66,13 @@ public class LevelTests : GameTest
         Run("lift", "wait 0.1");
         Assert.Null(Get<PlayerGrappleManager>("Player").currentGrapplePoint);
         Assert.True(Get<Rigidbody2D>("Player").velocity.x > 10);
+
+        // The pull ends when the player is gone while the finger stays down.
+        Play(1);
+        Run("touch " + Pixel("Grapple Point 1"), "wait 0.05");
+        Object.Destroy(Find("Player"));
+        Assert.True(Ends("wait 0.1"));
+        Assert.Equal("False", Host.Run("get \"Grapple Point 1\" GrapplePoint.isGrappling").Trim());
     }
 
     [Fact]
@@ -135,6 +155,13 @@ public class LevelTests : GameTest
         Assert.Equal(0, Shown());
         Run("wait 0.5");
         Assert.Equal(1, Shown());
+
+        // A new player gets a new set of petals in place of the old ones.
+        GameObject old = Find("Player");
+        Object.Instantiate(old);
+        Object.Destroy(old);
+        Run("wait 0.1");
+        Assert.Equal(3, Find("Health Bar").transform.childCount);
     }
 
     [Fact]
@@ -211,6 +238,17 @@ public class LevelTests : GameTest
         Assert.Equal(2, Data.levelUnlocked);
         Assert.Equal("\n Time: \n00:03", Text("Time"));
         Assert.Equal("\n Score: \n100", Text("Score"));
+
+        // A door closed again blocks once more, and a level won with no data manager still shows
+        // its summary.
+        Play(1);
+        Object.Destroy(Find("PlayerDataManager"));
+        Run("enter Player \"Exit Door\"", "wait 0.5");
+        Get<DoorOpenClose>("Exit Door").OnDoorClose();
+        Run("wait 0.6");
+        Assert.True(Get<BoxCollider2D>("Exit Door").enabled);
+        Run("wait 1");
+        Assert.True(Find("Summary Retry Button").activeSelf);
     }
 
     [Fact]
@@ -313,7 +351,7 @@ public class LevelTests : GameTest
         Run("hit \"Explosion(Clone)\" Player", "wait 0.2");
         Assert.True(Get<Rigidbody2D>("Player").velocity.x > 1);
         Assert.InRange(Get<CircleCollider2D>("Explosion(Clone)").radius, 0.5f, 3);
-        Assert.True(Find("Explosion Sprite").transform.localScale.x > 2);
+        Assert.Equal(Get<CircleCollider2D>("Explosion(Clone)").radius / 3, Find("Explosion Sprite").transform.localScale.x, 3);
 
         Run("tap " + Pixel("Grapple Point 1"), "hit \"Roamer Body\" Player", "wait 0.1");
         Assert.Null(Find("Roamer Body"));

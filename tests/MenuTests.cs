@@ -43,6 +43,13 @@ public class MenuTests : GameTest
         Run("tap 100 100");
         Assert.Equal("Loading...", prompt.text);
         Assert.Equal("Level Select", Scene);
+
+        // A finger held down is one press; lifting it and touching again is the second.
+        Run("load Intro", "wait 2.6", "touch 100 100", "wait 4.5");
+        Assert.True(Find("Continue Prompt").activeSelf);
+        Assert.Equal("Intro", Scene);
+        Run("lift", "wait 0.02", "touch 100 100", "wait 0.02");
+        Assert.Equal("Level Select", Scene);
     }
 
     [Fact]
@@ -141,6 +148,9 @@ public class MenuTests : GameTest
         Run("slide \"Music Slider\" 1", "wait 0.1");
         control.audioMusicMixer.audioMixer.GetFloat("volume", out float music);
         Assert.Equal(0, music, 2);
+        Run("slide \"Master Slider\" 0", "wait 0.1");
+        control.audioMasterMixer.audioMixer.GetFloat("volume", out float master);
+        Assert.Equal(-80, master, 2);
         Run("send \"Music Mute Button\" ToggleMuteSprite");
         Assert.Equal("Muted", Get<Image>("Music Mute Button").sprite.name);
         Assert.Equal("Music Off FX On", Get<SetAudioMixerSnapshot>("PlayerDataManager").currentSnapshot.name);

@@ -137,6 +137,13 @@ public class RuleTests : GameTest
         Run("touch " + Pixel("Grapple Point 2"), "wait 0.05");
         Assert.Equal(-1.75f, Get<LineRenderer>("PivotVine").positions[0].x, 2);
         Assert.Equal(Vector3.zero, Position("Player"));
+        // A finger held on the blocked point plays the failed vine once.
+        Run("wait 0.3");
+        for (int frame = 0; frame < 3; frame++)
+        {
+            Run("wait 0.017");
+            Assert.False(Find("PivotVine").activeSelf);
+        }
         Run("lift", "wait 0.2", "press " + Pixel("Grapple Point 1"), "wait 0.05", "touch " + Pixel("Grapple Point 3"), "wait 0.05");
         Assert.Equal(Find("Grapple Point 1"), Get<PlayerGrappleManager>("Player").currentGrapplePoint);
         Assert.Equal("False", Host.Run("get \"Grapple Point 3\" GrapplePoint.isGrappling").Trim());

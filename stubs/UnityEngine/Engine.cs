@@ -117,6 +117,7 @@ namespace UnityEngine
         public static void EndFrame()
         {
             Input.mouseHeldLastFrame = Input.mouseHeld;
+            Input.fingerDownLastFrame = Input.fingerDown;
             while (destroyQueue.Count > 0 || pendingScenes.Count > 0)
             {
                 if (destroyQueue.Count > 0)
@@ -465,9 +466,16 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
     }
 
+    public enum TouchPhase
+    {
+        Began,
+        Stationary
+    }
+
     public struct Touch
     {
         public Vector2 position;
+        public TouchPhase phase;
     }
 
     public static class Input
@@ -476,6 +484,7 @@ namespace UnityEngine
         internal static bool mouseHeldLastFrame;
         internal static Vector3 mouse;
         internal static bool fingerDown;
+        internal static bool fingerDownLastFrame;
         internal static Vector2 finger;
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
@@ -495,7 +504,8 @@ namespace UnityEngine
             {
                 throw new ArgumentOutOfRangeException(nameof(index));
             }
-            return new Touch { position = finger };
+            // A finger is Began only in the frame it went down.
+            return new Touch { position = finger, phase = fingerDownLastFrame ? TouchPhase.Stationary : TouchPhase.Began };
         }
 
         // True only in the frame the button went down.
@@ -516,7 +526,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            mouseHeld = mouseHeldLastFrame = fingerDown = false;
+            mouseHeld = mouseHeldLastFrame = fingerDown = fingerDownLastFrame = false;
             axes.Clear();
         }
     }

@@ -253,6 +253,16 @@ namespace UnityEngine
         public const float Rad2Deg = (float)(180 / Math.PI);
         public const float Deg2Rad = (float)(Math.PI / 180);
 
+        public static float Abs(float f)
+        {
+            return Math.Abs(f);
+        }
+
+        public static float Max(float a, float b)
+        {
+            return Math.Max(a, b);
+        }
+
         public static float Atan2(float y, float x)
         {
             return (float)Math.Atan2(y, x);
