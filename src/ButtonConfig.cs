@@ -114,10 +114,10 @@ public class ButtonConfig : MonoBehaviour
         // Clears every saved key, and destroying the data manager keeps its in-memory progress
         // from surviving into the menu.
         PlayerPrefs.DeleteAll();
-        GameObject player = GameObject.Find("PlayerDataManager");
-        if (player)
+        GameObject dataManager = GameObject.Find("PlayerDataManager");
+        if (dataManager)
         {
-            Destroy(player);
+            Destroy(dataManager);
         }
         onMenu();
     }

@@ -44,8 +44,8 @@ public class CoinLauncher : MonoBehaviour
             for (int j = 0; j < totalCoins; j++)
             {
                 // Coins are spread from -20 to +20 units on x around the launcher.
-                Vector3 v2s = transform.position + new Vector3(Random.Range(-20f, 20), 0f, 0f);
-                GameObject temp = Instantiate(coinPrefab, v2s, Quaternion.Euler(0, 0, Random.Range(-180, 180)));
+                Vector3 spawnPosition = transform.position + new Vector3(Random.Range(-20f, 20), 0f, 0f);
+                GameObject temp = Instantiate(coinPrefab, spawnPosition, Quaternion.Euler(0, 0, Random.Range(-180, 180)));
                 temp.GetComponent<Rigidbody2D>().AddForce(transform.right * 100);
             }
         }

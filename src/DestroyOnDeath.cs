@@ -26,21 +26,21 @@ public class DestroyOnDeath : MonoBehaviour
     {
         if (playerHealth && playerHealth.health <= 0)
         {
-			foreach (GameObject child in deathSoundPrefabs)
+			foreach (GameObject prefab in deathSoundPrefabs)
 			{
 				// The flag keeps effects from spawning again while the respawn delay runs; without
 				// a HasKeyItem component the object is destroyed on this frame.
 				if (isDeathCoroutineRunning == false)
 				{
-					GameObject deathAudio = Instantiate(child, transform.position, Quaternion.identity);
+					Instantiate(prefab, transform.position, Quaternion.identity);
 				}
 			}
 
-			foreach (GameObject child in particles)
+			foreach (GameObject particle in particles)
 			{
 				if (isDeathCoroutineRunning == false)
 				{
-					GameObject destroyReference = Instantiate(child, transform.position, Quaternion.identity);
+					Instantiate(particle, transform.position, Quaternion.identity);
 				}
 			}
 			
