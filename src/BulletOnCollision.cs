@@ -9,10 +9,6 @@ public class BulletOnCollision : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        AudioSource soundDeath;
-        // The child AudioSource is looked up here but not played.
-        soundDeath = gameObject.GetComponentInChildren<AudioSource>();
-
         foreach (GameObject particle in particles)
         {
             Instantiate(particle, transform.position, Quaternion.identity);

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Object = System.Object;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Grapple target: a touch or click within size of it pulls the player toward it, then flings the
@@ -45,7 +43,7 @@ public class GrapplePoint : MonoBehaviour
             GetComponent<SpriteRenderer>().color = new Color(0.8f, 0.7f, 0.8f);
         }
         
-        if ((player == null))
+        if (player == null)
         {
             player = GameObject.FindGameObjectWithTag("Player");
         }
@@ -250,7 +248,6 @@ public class GrapplePoint : MonoBehaviour
                     Displacement.y *= 2f;
                 }
                 
-                int grapplesChained = player.GetComponent<PlayerGrappleManager>().grappleChainCount;
                 // Force grows with the final speed modifier; with mod 10 times 250 a 1.4 component
                 // gets a force of 3500.
                 float mod = modifierByDistance * 250;
@@ -342,7 +339,6 @@ public class GrapplePoint : MonoBehaviour
                     Displacement.y *= 2f;
                 }
                 
-                int grapplesChained = player.GetComponent<PlayerGrappleManager>().grappleChainCount;
                 float mod = modifierByDistance * 250;
                 player.GetComponent<Rigidbody2D>().AddForce(Displacement * mod * grapplePointAddedStrength);
                 hasBeenGrappled = true;

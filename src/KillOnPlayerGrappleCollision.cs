@@ -18,7 +18,6 @@ public class KillOnPlayerGrappleCollision : MonoBehaviour
         if (collision.gameObject.tag == "Player")
         {
             player = collision.gameObject;
-            Rigidbody2D playerRigidbody2d = player.GetComponent<Rigidbody2D>(); 
             // Relative velocity is used, so a fast swing into a still hazard or a hazard moving
             // into the player both count.
             if (collision.relativeVelocity.magnitude >= killMagnitudeThreshold)

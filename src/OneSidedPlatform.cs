@@ -35,9 +35,6 @@ public class OneSidedPlatform : MonoBehaviour
         }
         else
         {
-            //Getting the player's position
-            Vector2 playerPosition = player.transform.position;
-
             if (!isPlatformOn)
             {
                 CheckTurnOn();

@@ -58,7 +58,6 @@ public class PlayerGrappleManager : MonoBehaviour
         {
             isFailAnimationPlaying = false;
             Vector2 distance =  currentGrapplePoint.transform.position - gameObject.transform.position;
-            float mag = distance.magnitude;
             float angle;
             // The angle is measured from a 45 degree reference, then 45 is subtracted, which gives
             // the angle from +x.
